@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using VelroVia.FaxOut.Entities;
+using VelroVia.FaxOut.Pages;
+using AeroWizard;
+using VelroVia.Util;
+using VelroVia.FaxOut.Workflows;
+using VelroVia.FaxOut.Services;
+using VelroVia.FaxOut.Serialization.UserSettings;
+
+namespace VelroVia.FaxOut.Controllers
+{
+	internal class ButtonStateChangeEventArgs : EventArgs
+	{
+		WizardCommandButtonState _newState;
+
+		public ButtonStateChangeEventArgs(WizardCommandButtonState newState)
+		{
+			_newState = newState;
+		}
+
+		public WizardCommandButtonState State
+		{
+			get { return _newState; }
+		}
+	}
+
+	internal class MainController
+	{
+		FaxDescriptor _faxDescriptor;
+		MainForm _view;
+		AbstractWizardWorkflow _workflow;
+		Dictionary<string, AbstractWizardPageController> _controllers;
+
+		public MainController(MainForm view, string[]args)
+		{
+			_view = view;
+			// Order matters here. Services must exist before controllers and descriptor setup call
+			// ServiceProvider. The controllers dictionary must exist before the workflow is built
+			// and before SetDatasource runs for each page.
+			RegisterServices(args);
+			SetupControllers(view);
+			SelectWorkflow();
+			InitialiseDescriptor(args);
+			_view.WizardControl.Nexting += new EventHandler<NextingEventArgs>(OnWizardControlNextPage);
+			View.Load += new EventHandler(View_Load);
+		}
+
+		private void View_Load(object sender, EventArgs e)
+		{
+			// Advancing on load moves past the wizard's first page, so the workflow decides the
+			// real start page.
+			_view.WizardControl.NextPage();
+		}
+
+		private void SelectWorkflow()
+		{
+			_workflow = new CsDefaultWorkflow(View, _controllers);
+		}
+		#region UI Helper Methods
+		private UserControl GetPage(string pageName)
+		{
+			return _view.InnerPage(pageName);
+		}
+
+		private WizardPage GetWizardPage(string pageName)
+		{
+			return GetPage(pageName).Parent as WizardPage;
+		}
+		#endregion
+
+		#region Event Handlers
+
+		private void OnWizardControlNextPage(object sender, NextingEventArgs e)
+		{
+			e.TargetPage = e.TargetPage;
+			// A plain Next click carries no argument, so the shared fax descriptor is sent to the
+			// workflow. Programmatic advances keep their own argument, such as a delivery method,
+			// an error or "OK".
+			if (e.Args == null)
+			{
+				e.Args = _faxDescriptor;
+			}
+			_workflow.PageLeft(sender, e);
+		}
+
+		#endregion
+
+		private void InitialiseDescriptor(string[] args)
+		{
+			_faxDescriptor = new FaxDescriptor();
+
+			// The first command-line argument "coversheetonly", in any case, selects
+			// cover-sheet-only mode. Any other arguments are still offered to the group loader.
+			if (args.Length > 0 && args[0].ToLower() == "coversheetonly")
+			{
+				_faxDescriptor.CoverSheetOnly = true;
+			}
+			else
+			{
+				_faxDescriptor.CoverSheetOnly = false;
+			}
+
+			try
+			{
+				VelroVia.Util.BlackIce.GroupFileStub group = null;
+				if (args.Length > 0)
+				{
+					group = ServiceProvider.Instance.Get<Common.IBlackIceProxyService>().GetGroup(args);
+				}
+				if (group != null)
+				{
+					_faxDescriptor.LoadGroup(group);
+				}
+			}
+			catch(Exception e)
+			{
+				ServiceProvider.Instance.Get<ILoggingService>().Log(e, LogLevelEnum.ERROR);
+			}
+
+			// Every page gets the same descriptor and settings objects, so changes on one page are
+			// seen by the others.
+			foreach (string pageKey in _controllers.Keys)
+			{
+				_controllers[pageKey].SetDatasource(_faxDescriptor, ServiceProvider.Instance.Get<IUserSettingsService>().CurrentUserSettings);
+			}
+
+		}
+
+		private void SetupControllers(MainForm view)
+		{
+			_view = view;
+
+			_controllers = new Dictionary<string, AbstractWizardPageController>();
+			// These keys must match the inner page names on the form. A page that is missing or of
+			// the wrong type makes GetPage or the cast yield null.
+			_controllers["FaxPage"] = BindController(new FaxPageController(GetPage("FaxPage") as FaxPage), GetWizardPage("FaxPage"));
+			_controllers["MinimalFaxPage"] = BindController(new MinimalFaxPageController(GetPage("MinimalFaxPage") as MinimalFaxPage), GetWizardPage("MinimalFaxPage"));
+			_controllers["FaxPreviewPage"] = BindController(new FaxPreviewPageController(GetPage("FaxPreviewPage") as FaxPreviewPage), GetWizardPage("FaxPreviewPage"));
+			_controllers["SenderInformationPage"] = BindController(new SenderInformationPageController(GetPage("SenderInformationPage") as SenderInformationPage), GetWizardPage("SenderInformationPage"));
+			_controllers["SetupProxyPage"] = BindController(new SetupProxyPageController(GetPage("SetupProxyPage") as SetupProxyPage), GetWizardPage("SetupProxyPage"));
+			_controllers["DeliveryMethodSpecifyPage"] = BindController(new DeliveryMethodSpecifyPageController(GetPage("DeliveryMethodSpecifyPage") as DeliveryMethodSpecifyPage), GetWizardPage("DeliveryMethodSpecifyPage"));
+			_controllers["UploadingPage"] = BindController(new UploadingPageController(GetPage("UploadingPage") as UploadingPage), GetWizardPage("UploadingPage"));
+			_controllers["SetupSmtpPage"] = BindController(new SetupSmtpController(GetPage("SetupSmtpPage") as SetupSmtpPage), GetWizardPage("SetupSmtpPage"));
+			_controllers["SuccessPage"] = BindController(new SuccessPageController(GetPage("SuccessPage") as SucessPage), GetWizardPage("SuccessPage"));
+			_controllers["UploadErrorPage"] = BindController(new UploadErrorController(GetPage("UploadErrorPage") as UploadingErrorPage), GetWizardPage("UploadErrorPage"));
+		}
+
+		private AbstractWizardPageController BindController(AbstractWizardPageController controller, WizardPage wizardPage)
+		{
+			controller.NextButtonStateUpdateRequested += delegate(object sender, EventArgs<bool> args)
+			{
+				wizardPage.AllowNext = args.Arg;
+			};
+
+			controller.CancelButtonStateUpdateRequested += delegate(object sender, EventArgs<bool> args)
+			{
+				wizardPage.AllowCancel = args.Arg;
+			};
+
+			controller.NextPageRequested += delegate(object sender, EventArgs<object> args)
+			{
+				// Next is forced on before the programmatic click. Otherwise a page that disabled
+				// Next could not advance itself.
+				wizardPage.AllowNext = true;
+				View.WizardControl.ClickNextButton(args.Arg);
+			};
+
+			controller.BackButtonStateUpdateRequested += delegate(object sender, EventArgs<bool> args)
+			{
+				View.WizardControl.BackButtonDisabled = !args.Arg;
+			};
+
+			// One Cancelled handler is added per controller. Cancel notifies the first bound
+			// controller and then exits the process, so later handlers never run.
+			View.WizardControl.Cancelled += delegate(object sender, EventArgs args)
+			{
+				controller.OnCancelButtonClicked();
+				OnCancel();
+			};
+
+			return controller;
+		}
+
+		private void OnCancel()
+		{
+			System.Environment.Exit(0);
+		}
+
+		private void RegisterServices(string[] args)
+		{
+			ServiceProvider.Instance.RegisterService<ILoggingService>(new VelroVia.Util.Services.LoggingService());
+			ServiceProvider.Instance.RegisterService<IFaxDeliveryServiceFactory>(new DeliveryMethodFactoryService());
+			ServiceProvider.Instance.RegisterService<VelroVia.Common.IBlackIceProxyService>(new VelroVia.Util.BlackIce.BlackIceServiceProxy());
+			ServiceProvider.Instance.RegisterService<IImageLoadingService>(new PureDotNetImageLoadingService());
+			ServiceProvider.Instance.RegisterService<IUserSettingsService>(new UserSettingsService());
+			ServiceProvider.Instance.RegisterService<IContactRepositoryService>(new ContactRepositoryService());
+
+			ServiceProvider.Instance.Get<ILoggingService>().Log("MainController:RegisterServices -> All required services registered.", LogLevelEnum.DEBUG);
+		}
+
+		public MainForm View
+		{
+			get { return _view; }
+		}
+	}
+}

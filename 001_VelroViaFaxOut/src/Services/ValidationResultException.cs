@@ -1,0 +1,12 @@
+using System;
+
+namespace VelroVia.FaxOut.Services
+{
+    public class ValidationResultException : Exception
+    {
+        public ValidationResultException(string p) : base(p)
+        {
+            
+        }
+    }
+}
