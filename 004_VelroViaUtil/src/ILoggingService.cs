@@ -17,6 +17,10 @@ namespace VelroVia.Util
         ERROR,
         WARNING,
         INFO,
-        DEBUG
+        DEBUG,
+        Error = ERROR,
+        Warning = WARNING,
+        Info = INFO,
+        Audit
     }
 }

@@ -15,6 +15,11 @@ namespace VelroVia.FaxOut.Constants
             this.Percentage = percentage;
         }
 
+        public ProgressState(int percentage, string message)
+            : this(percentage, message, Util.LogLevelEnum.Info)
+        {
+        }
+
         public int Percentage { get; set; }
         public string Message { get; set; }
         public Util.LogLevelEnum LogLevel { get; set; }

@@ -56,7 +56,10 @@ namespace VelroVia.FaxOut.Controllers
 
 		private void SelectWorkflow()
 		{
-			_workflow = new CsDefaultWorkflow(View, _controllers);
+			if (Properties.Settings.Default.Workflow == "OldSystemWorkflow")
+				_workflow = new OldSystemWorkflow(View, _controllers);
+			else
+				_workflow = new CsDefaultWorkflow(View, _controllers);
 		}
 		#region UI Helper Methods
 		private UserControl GetPage(string pageName)

@@ -5,7 +5,6 @@ using VelroVia.FaxOut.Workflows;
 using VelroVia.FaxOut.Serialization.UserSettings;
 using System.Windows.Forms;
 using VelroVia.Util;
-using VelroVia.FaxOut.Util;
 using VelroVia.FaxOut.CurrentLanguage;
 using VelroVia.FaxOut.Services;
 

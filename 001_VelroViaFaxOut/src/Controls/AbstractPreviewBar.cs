@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using VelroVia.FaxOut.Util;
 
 namespace VelroVia.FaxOut.Controls
 {

@@ -58,7 +58,8 @@ namespace VelroVia.FaxOut.Pages
         {
             // The delivery-method checkbox always starts unchecked, whatever value was stored.
             datasource.SpecifyDeliveryMethod = false;
-            _usernameTextBox.DataBindings.Add(new Binding("Text", datasource, "SenderUsername"));
+            _descriptor = desc;
+            _usernameTextBox.DataBindings.Add(new Binding("Text", datasource, "SenderUserName"));
             _passwordTextBox.DataBindings.Add(new Binding("Text", datasource, "Password"));
             _fromNameTextBox.DataBindings.Add(new Binding("Text", datasource, "SenderName"));
             _fromCompanyTextBox.DataBindings.Add(new Binding("Text", datasource, "CompanyName"));
@@ -66,7 +67,6 @@ namespace VelroVia.FaxOut.Pages
             _rememberPasswordCheckBox.DataBindings.Add(new Binding("Checked", datasource, "RememberPassword"));
             _specifyDeliveryMethod.DataBindings.Add(new Binding("Checked", datasource, "SpecifyDeliveryMethod"));
 
-            _descriptor = desc;
             // Remember-password starts checked only when a non-blank password is stored: "abc"
             // gives true, null or "  " gives false.
             datasource.RememberPassword = datasource.Password != null && datasource.Password.Trim() != string.Empty;

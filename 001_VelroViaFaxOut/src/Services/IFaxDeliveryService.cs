@@ -1,5 +1,4 @@
 using System;
-using VelroVia.FaxOut.Messaging;
 using VelroVia.FaxOut.Serialization.UserSettings;
 using VelroVia.Util;
 using VelroVia.FaxOut.Entities;
