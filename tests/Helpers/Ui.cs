@@ -209,4 +209,25 @@ namespace VelroVia.FaxOut.Tests
             Form.Dispose();
         }
     }
+
+    /// <summary>
+    /// Sets an application setting, as the exe's .config would, until disposed.
+    /// </summary>
+    internal sealed class AppSetting : IDisposable
+    {
+        private readonly string _name;
+        private readonly object _old;
+
+        public AppSetting(string name, object value)
+        {
+            _name = name;
+            _old = Properties.Settings.Default[name];
+            Properties.Settings.Default[name] = value;
+        }
+
+        public void Dispose()
+        {
+            Properties.Settings.Default[_name] = _old;
+        }
+    }
 }

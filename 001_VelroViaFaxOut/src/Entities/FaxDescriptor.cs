@@ -14,7 +14,8 @@ namespace VelroVia.FaxOut.Entities
 
         private string _recipients;
         private string _subject;
-        private string _memo;
+        // The memo is a mail's body, which Mono's mail client can't send when null.
+        private string _memo = string.Empty;
         private bool _useCoverSheet;
         private string _toCompany;
         private List<ImageFileDescriptor> _images = new List<ImageFileDescriptor>();
