@@ -69,15 +69,15 @@ namespace VelroVia.FaxOut.Tests
         }
 
         /// <summary>
-        /// Runs <paramref name="act"/> once on the first open form of type T, from a timer that
-        /// ticks inside the modal loop that shows it.
+        /// Runs <paramref name="act"/> once on the first open form of type T that is
+        /// <paramref name="ready"/>, from a timer that ticks inside the modal loop that shows it.
         /// </summary>
-        public static void WhenShown<T>(Action<T> act) where T : Form
+        public static void When<T>(Func<T, bool> ready, Action<T> act) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is MainForm));
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is MainForm) && ready(f));
                 if (form == null)
                     return;
                 timer.Stop();

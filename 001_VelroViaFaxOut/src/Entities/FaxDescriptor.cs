@@ -5,12 +5,13 @@ using VelroVia.Util.BlackIce;
 namespace VelroVia.FaxOut.Entities
 {
     /// <summary>
-    /// The fax being sent, shared by every page. Raises PropertyChanged so bound pages show what a
-    /// controller sets.
+    /// The fax being sent, shared by every page. Raises PropertyChanged, and RecipientsChanged for
+    /// Mono's bindings, so bound pages show what a controller sets.
     /// </summary>
     public class FaxDescriptor : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
+        public event System.EventHandler RecipientsChanged;
 
         private string _recipients;
         private string _subject;
@@ -20,7 +21,7 @@ namespace VelroVia.FaxOut.Entities
         private string _toCompany;
         private List<ImageFileDescriptor> _images = new List<ImageFileDescriptor>();
 
-        public string Recipients { get { return _recipients; } set { _recipients = value; OnPropertyChanged("Recipients"); } }
+        public string Recipients { get { return _recipients; } set { _recipients = value; OnPropertyChanged("Recipients"); if (RecipientsChanged != null) RecipientsChanged(this, System.EventArgs.Empty); } }
         public string Subject { get { return _subject; } set { _subject = value; OnPropertyChanged("Subject"); } }
         public string Memo { get { return _memo; } set { _memo = value; OnPropertyChanged("Memo"); } }
         public bool UseCoverSheet { get { return _useCoverSheet; } set { _useCoverSheet = value; OnPropertyChanged("UseCoverSheet"); } }
