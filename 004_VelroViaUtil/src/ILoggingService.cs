@@ -18,9 +18,9 @@ namespace VelroVia.Util
         WARNING,
         INFO,
         DEBUG,
+        Audit,
         Error = ERROR,
         Warning = WARNING,
-        Info = INFO,
-        Audit
+        Info = INFO
     }
 }
