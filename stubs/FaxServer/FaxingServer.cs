@@ -66,8 +66,8 @@ namespace FaxServer
             }
             using (ServiceHost host = Start(int.Parse(args[0]), args[1], args[2], args[3]))
             {
-                Console.WriteLine("Faxing service on http://127.0.0.1:" + args[0] + "/faxing; press Enter to stop.");
-                Console.ReadLine();
+                Console.WriteLine("Faxing service on http://127.0.0.1:" + args[0] + "/faxing until stopped.");
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             }
             return 0;
         }

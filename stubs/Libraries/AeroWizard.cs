@@ -67,6 +67,7 @@ namespace AeroWizard
         private readonly Button _cancelButton = new Button();
         private WizardPage _selectedPage;
         private bool _backButtonDisabled;
+        private bool _historyFlushed;
 
         public event EventHandler<NextingEventArgs> Nexting;
         public event EventHandler Cancelled;
@@ -144,6 +145,7 @@ namespace AeroWizard
         public void FlushPageHistory()
         {
             _history.Clear();
+            _historyFlushed = true;
             UpdateButtons();
         }
 
@@ -166,11 +168,14 @@ namespace AeroWizard
             int index = _pages.IndexOf(_selectedPage);
             WizardPage following = index + 1 < _pages.Count ? _pages[index + 1] : null;
             NextingEventArgs e = new NextingEventArgs(following, args);
+            _historyFlushed = false;
             if (Nexting != null)
                 Nexting(this, e);
             if (e.TargetPage == null || e.TargetPage == _selectedPage)
                 return;
-            _history.Push(_selectedPage);
+            // A handler that flushed the history means no way back to the page being left.
+            if (!_historyFlushed)
+                _history.Push(_selectedPage);
             ShowPage(e.TargetPage);
         }
 
