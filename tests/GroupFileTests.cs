@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using VelroVia.FaxOut.Controls;
 using VelroVia.Util;
 using Xunit;
 
@@ -39,8 +38,7 @@ namespace VelroVia.FaxOut.Tests
                 {
                     w.Type("FaxPage", "_toTextBox", "0215550199");
                     w.Next();
-                    Panel pages = w.Control<FlowLayoutPanel>("FaxPreviewPage", "_pagesPanel");
-                    Assert.Equal(colors.Select(c => c.ToArgb()), pages.Controls.Cast<ImagePreviewPanel>().Select(p => ((Bitmap)p.Image).GetPixel(5, 5).ToArgb()));
+                    Assert.Equal(colors.Select(c => c.ToArgb()), w.PageColours());
                     Assert.True(w.NextEnabled);
                 }
             });
@@ -59,7 +57,7 @@ namespace VelroVia.FaxOut.Tests
                     Assert.Equal("FaxPage", w.PageName);
                     w.Type("FaxPage", "_toTextBox", "0215550199");
                     w.Next();
-                    Assert.Empty(w.Control<FlowLayoutPanel>("FaxPreviewPage", "_pagesPanel").Controls);
+                    Assert.Empty(w.PageColours());
                 }
             });
             using (FileStream log = new FileStream("VelroVia.FaxOut.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

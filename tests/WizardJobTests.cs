@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VelroVia.FaxOut.Controls;
 using VelroVia.FaxOut.Entities;
 using Xunit;
 
@@ -102,29 +101,26 @@ namespace VelroVia.FaxOut.Tests
                     w.Click("_insertPageButton");
                     Ui.AnswerDialog("Open", blue);
                     w.Click("_insertPageButton");
-                    Panel pages = w.Control<FlowLayoutPanel>("FaxPreviewPage", "_pagesPanel");
-                    ((ImagePreviewPanel)pages.Controls[1]).GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pages.Controls[1], new object[] { System.EventArgs.Empty });
+                    w.ClickPage(1);
                     Ui.AnswerDialog("Open", green);
                     w.Click("_insertPageButton");
 
                     Assert.True(w.NextEnabled);
-                    Assert.Equal(new[] { Color.Red, Color.Green, Color.Blue }.Select(c => c.ToArgb()),
-                        pages.Controls.Cast<ImagePreviewPanel>().Select(p => ((Bitmap)p.Image).GetPixel(5, 5).ToArgb()));
+                    Assert.Equal(new[] { Color.Red, Color.Green, Color.Blue }.Select(c => c.ToArgb()), w.PageColours());
 
                     Ui.AnswerDialog("Cancel");
                     w.Click("_insertPageButton");
-                    Assert.Equal(3, pages.Controls.Count);
+                    Assert.Equal(3, w.PageColours().Length);
 
                     Button remove = w.Control<Button>("FaxPreviewPage", "_removePageButton");
                     for (int i = 0; i < 3; i++)
                     {
-                        pages.Controls[0].GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pages.Controls[0], new object[] { System.EventArgs.Empty });
+                        w.ClickPage(0);
                         Assert.True(remove.Enabled);
                         remove.PerformClick();
                         Ui.Pump(50);
                     }
-                    Assert.Single(pages.Controls);
-                    Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)((ImagePreviewPanel)pages.Controls[0]).Image).GetPixel(5, 5).ToArgb());
+                    Assert.Equal(new[] { Color.Blue.ToArgb() }, w.PageColours());
                 }
             });
         }

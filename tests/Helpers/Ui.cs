@@ -159,6 +159,24 @@ namespace VelroVia.FaxOut.Tests
 
         public T Control<T>(string page, string name) where T : Control { return Ui.Find<T>(Page(page), name); }
 
+        /// <summary>
+        /// The colour of each page preview on the preview page, in order.
+        /// </summary>
+        public int[] PageColours()
+        {
+            return Control<Control>("FaxPreviewPage", "_pagesPanel").Controls.Cast<Control>()
+                .Select(p => ((System.Drawing.Bitmap)Ui.Find<PictureBox>(p, "_pictureBox").Image).GetPixel(5, 5).ToArgb()).ToArray();
+        }
+
+        /// <summary>
+        /// Clicks the preview of the page at <paramref name="index"/>.
+        /// </summary>
+        public void ClickPage(int index)
+        {
+            Control page = Control<Control>("FaxPreviewPage", "_pagesPanel").Controls[index];
+            page.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(page, new object[] { EventArgs.Empty });
+        }
+
         public bool NextEnabled { get { return Ui.Find<Button>(Form, "_nextButton").Enabled; } }
 
         public bool BackEnabled { get { return Ui.Find<Button>(Form, "_backButton").Enabled; } }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using VelroVia.FaxOut.Entities;
 
@@ -20,11 +19,6 @@ namespace VelroVia.FaxOut.Controls
 
             _pictureBox.Image = image.Image;
             _pageNumberLabel.Text = pageNumber.ToString();
-        }
-
-        public Image Image
-        {
-            get { return _pictureBox.Image; }
         }
 
         private void InitializeComponent()
