@@ -70,18 +70,27 @@ namespace VelroVia.FaxOut.Tests
         [Fact]
         public void CoverSheetOnlyHidesTheBoxAndSkipsThePreview()
         {
-            string home = WizardRun.NewHome();
-            string group = GroupFile(home, "1", WizardRun.Image(home, "p.png", Color.Red));
             Ui.Run(() =>
             {
-                using (WizardRun w = new WizardRun(home, "CoverSheetOnly", group, "Fax Printer", "no"))
+                using (WizardRun w = new WizardRun(WizardRun.NewHome(), "CoverSheetOnly"))
+                using (HttpSoapDeliveryTests.StartServer(w.Home))
                 {
                     CheckBox cover = w.Control<CheckBox>("FaxPage", "_coverSheetCheckBox");
                     Assert.False(cover.Visible);
                     Assert.True(cover.Checked);
                     w.Type("FaxPage", "_toTextBox", "0215550199");
+                    w.Type("FaxPage", "_faxMemoTextBox", "Call me back");
                     w.Next();
                     Assert.Equal("SenderInformationPage", w.PageName);
+
+                    WizardJobTests.FillSender(w, "alice", "secret", "alice@example.org");
+                    w.Next();
+                    Ui.WaitFor(() => w.PageName != "UploadingPage");
+                    Assert.Equal("SuccessPage", w.PageName);
+                    string fax = Directory.GetDirectories(Path.Combine(w.Home, "outbox")).Single();
+                    Assert.Contains("useCoverSheet=True\ncoverMemo=Call me back\n", File.ReadAllText(Path.Combine(fax, "fax.txt")));
+                    Assert.Contains("pages=0\n", File.ReadAllText(Path.Combine(fax, "fax.txt")));
+                    Assert.Single(Directory.GetFiles(fax));
                 }
             });
         }

@@ -13,7 +13,7 @@ namespace VelroVia.FaxOut.Tests
     /// </summary>
     public class HttpSoapDeliveryTests
     {
-        private static ServiceHost StartServer(string folder, string minimumVersion = "1.0")
+        internal static ServiceHost StartServer(string folder, string minimumVersion = "1.0")
         {
             string users = Path.Combine(folder, "users.txt");
             File.WriteAllText(users, "alice;secret;yes\nbob;pass;no\n");

@@ -2,7 +2,8 @@
 // small SOAP server (basicHttpBinding, the program's own FaxingPortType contract) on 127.0.0.1.
 // validateClient checks the client version against a minimum and the user against a users file (one
 // user a line: name;password;yes|no, the last saying whether the user may send); initFax hands out a
-// token, addDocument keeps each page, completeFax writes the fax into the outbox, cancelFax drops it.
+// token, addDocument keeps each page, completeFax writes the fax into the outbox (a cover sheet alone is a fax;
+// neither cover sheet nor pages is refused), cancelFax drops it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -122,8 +123,8 @@ namespace FaxServer
         public string completeFax(string faxingToken)
         {
             Fax fax = Get(faxingToken);
-            if (fax.Pages.Count == 0)
-                throw new FaultException("A fax needs at least one page.");
+            if (fax.Pages.Count == 0 && !fax.Descriptor.useCoverSheet)
+                throw new FaultException("A fax needs a cover sheet or at least one page.");
             string folder = Path.Combine(_outbox, faxingToken);
             Directory.CreateDirectory(folder);
             FaxDescriptorType d = fax.Descriptor;
