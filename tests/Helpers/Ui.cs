@@ -22,6 +22,9 @@ namespace VelroVia.FaxOut.Tests
 
         static Ui()
         {
+            // A file dialog whose remembered folder is gone falls back to the desktop folder; the
+            // run gets one that exists, as it gets its own settings folders.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", WizardRun.NewHome());
             Thread thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
