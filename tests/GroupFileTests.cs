@@ -88,8 +88,9 @@ namespace VelroVia.FaxOut.Tests
                     Ui.WaitFor(() => w.PageName != "UploadingPage");
                     Assert.Equal("SuccessPage", w.PageName);
                     string fax = Directory.GetDirectories(Path.Combine(w.Home, "outbox")).Single();
-                    Assert.Contains("useCoverSheet=True\ncoverMemo=Call me back\n", File.ReadAllText(Path.Combine(fax, "fax.txt")));
-                    Assert.Contains("pages=0\n", File.ReadAllText(Path.Combine(fax, "fax.txt")));
+                    string descriptor = File.ReadAllText(Path.Combine(fax, "fax.txt"));
+                    Assert.Contains("useCoverSheet=True\ncoverMemo=Call me back\n", descriptor);
+                    Assert.Contains("pages=0\n", descriptor);
                     Assert.Single(Directory.GetFiles(fax));
                 }
             });
