@@ -36,6 +36,9 @@ namespace VelroVia.FaxOut.Tests
         private static void AssertPages(SmtpSink.Mail mail, string[] images)
         {
             Assert.Equal(images.Select(File.ReadAllBytes), mail.Parts.Skip(1).Select(p => p.Body));
+            // Once sent, the page files are let go: opening one alone fails while a handle stays.
+            foreach (string image in images)
+                File.Open(image, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]

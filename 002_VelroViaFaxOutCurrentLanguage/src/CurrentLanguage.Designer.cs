@@ -419,6 +419,12 @@ namespace VelroVia.FaxOut.CurrentLanguage {
             }
         }
         
+        public static string PasswordRequired {
+            get {
+                return ResourceManager.GetString("PasswordRequired", resourceCulture);
+            }
+        }
+        
         public static string PasswordYouFaxProviderGaveYou_WaterMark {
             get {
                 return ResourceManager.GetString("PasswordYouFaxProviderGaveYou_WaterMark", resourceCulture);

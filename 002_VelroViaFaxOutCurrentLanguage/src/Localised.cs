@@ -20,10 +20,6 @@ namespace VelroVia.FaxOut.CurrentLanguage
         public static string HostRequired { get { return CurrentLanguage.HostRequired; } }
         public static string ProxyPortRequired { get { return CurrentLanguage.ProxyPortRequired; } }
         public static string UsernameRequired { get { return CurrentLanguage.UsernameRequired; } }
-        /// <summary>
-        /// Unlike the others, this text is a fixed literal rather than a resource lookup, so it
-        /// stays the same whatever CurrentLanguage.Culture holds.
-        /// </summary>
-        public static string PasswordRequired { get { return "Password required."; } }
+        public static string PasswordRequired { get { return CurrentLanguage.PasswordRequired; } }
     }
 }

@@ -22,9 +22,14 @@ namespace VelroVia.FaxOut.Tests
 
         static Ui()
         {
-            // A file dialog whose remembered folder is gone falls back to the desktop folder; the
-            // run gets one that exists, as it gets its own settings folders.
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", WizardRun.NewHome());
+            // The file dialog opens in the folder it last saw (~/.mono/mwf_config), falling back to
+            // the desktop folder when that is gone, and Mono's dialog can hang when it closes while
+            // drawing thumbnails of the pictures there: the run starts it in an empty folder of its
+            // own, as it gets its own settings folders.
+            string start = WizardRun.NewHome();
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", start);
+            Type config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            config.GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", start });
             Thread thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

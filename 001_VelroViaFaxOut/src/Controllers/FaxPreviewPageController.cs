@@ -27,6 +27,7 @@ namespace VelroVia.FaxOut.Controllers
 			string[] files = _view.RequestChooseFileDialog(ServiceProvider.Instance.Get<IImageLoadingService>().GetSupportedFormatsString());
 
 			ImageFileDescriptor img;
+			int index = e.Arg;
 
 			foreach (string file in files)
 			{
@@ -39,9 +40,9 @@ namespace VelroVia.FaxOut.Controllers
 					// A negative index means no page is selected, so new images go to the end.
 					// Otherwise they are inserted before the selected page, keeping the chosen
 					// order.
-					if (e.Arg >= 0)
+					if (index >= 0)
 					{
-						_datasource.Images.Insert(e.Arg, img);
+						_datasource.Images.Insert(index++, img);
 					}
 					else
 					{

@@ -35,7 +35,7 @@ namespace VelroVia.FaxOut.Pages
         {
             InitializeComponent();
 
-            _toCompanyTextBox.Text = CurrentLanguage.CurrentLanguage.ToEdit_ButtonText;
+            _toEditButton.Text = CurrentLanguage.CurrentLanguage.ToEdit_ButtonText;
             _subjectLabel.Text = CurrentLanguage.CurrentLanguage.Subject_LabelText;
             _subjectTextBox.WatermarkText = CurrentLanguage.CurrentLanguage.SubjectForYourOwnReference_WaterMark;
             _toTextBox.WatermarkText = CurrentLanguage.CurrentLanguage.DestinationOfFaxEg_WaterMark;

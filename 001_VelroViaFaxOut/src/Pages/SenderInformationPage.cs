@@ -104,8 +104,8 @@ namespace VelroVia.FaxOut.Pages
                     _errorProvider.SetError(_fromEmail, error);
                     return false;
                 }
-                _errorProvider.SetError(_fromEmail, "");
             }
+            _errorProvider.SetError(_fromEmail, "");
             
             return true;
         }

@@ -175,6 +175,10 @@ namespace VelroVia.FaxOut.Services
             {
                 return null;
             }
+            finally
+            {
+                RK.Close();
+            }
         }
 
         protected void NotifyErrorProgress(string message, string currentToken)

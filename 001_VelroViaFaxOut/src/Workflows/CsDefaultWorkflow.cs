@@ -166,7 +166,7 @@ namespace VelroVia.FaxOut.Workflows
                         break;
                     case "HTTP Proxy Soap":
                         e.TargetPage = GetWizardPage("SetupProxyPage");
-                        _controllers["SetupSmtpPage"].Dest = "HTTP Proxy Soap";
+                        _controllers["SetupProxyPage"].Dest = "HTTP Proxy Soap";
                         break;
                     
                     default:

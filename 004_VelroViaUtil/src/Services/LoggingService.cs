@@ -10,7 +10,7 @@ namespace VelroVia.Util.Services
     public class LoggingService : ILoggingService
     {
         #region ILoggingService Members
-        private static readonly ILog log = LogManager.GetLogger(Assembly.GetExecutingAssembly().GetType());
+        private static readonly ILog log = LogManager.GetLogger(typeof(LoggingService));
 
         /// <summary>
         /// Every new instance reconfigures log4net. The relative config path resolves against the

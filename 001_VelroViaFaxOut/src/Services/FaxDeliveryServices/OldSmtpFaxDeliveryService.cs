@@ -36,8 +36,7 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
             int progress = 20;
             foreach (ImageFileDescriptor imageFile in faxDescriptor.Images)
             {
-                // The attachment opens the file, and the message is never disposed, so the files
-                // can stay locked after sending.
+                // The attachment keeps the file open until it is disposed after sending.
                 Attachment faxFile = new Attachment(imageFile.Path);
                 faxFile.ContentType = new ContentType("image/tiff");
                 faxMail.Attachments.Add(faxFile);
@@ -52,7 +51,13 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
 
             ProgressChanged(this, new DeliveryProgressEventArgs(new ProgressState(90, "sending")));
 
-            client.Send(faxMail);
+            // Mono's MailMessage.Dispose leaves the attachments' files open, so they are disposed too.
+            using (client)
+            using (faxMail)
+            using (faxMail.Attachments)
+            {
+                client.Send(faxMail);
+            }
             ProgressChanged(this, new DeliveryProgressEventArgs(new ProgressState(100, "Mail sent")));
         }
 

@@ -44,10 +44,13 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
         public void DeliverFax(VelroVia.FaxOut.Entities.FaxDescriptor faxDescriptor, UserSettingsStub userSettings)
         {
             Report(new ProgressState(0, "Started"));
-            MailMessage msg = BuildMailMessage(faxDescriptor, userSettings);
-            SmtpClient smtp = GetSmtpClientFromSettings(userSettings);
-
-            smtp.Send(msg);
+            // Mono's MailMessage.Dispose leaves the attachments' files open, so they are disposed too.
+            using (MailMessage msg = BuildMailMessage(faxDescriptor, userSettings))
+            using (msg.Attachments)
+            using (SmtpClient smtp = GetSmtpClientFromSettings(userSettings))
+            {
+                smtp.Send(msg);
+            }
 
             Report(new ProgressState(100, "Done"));
             Report(new ProgressState(100, ""));
