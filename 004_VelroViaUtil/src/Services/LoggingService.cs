@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.IO;
 using log4net;
 using log4net.Appender;
