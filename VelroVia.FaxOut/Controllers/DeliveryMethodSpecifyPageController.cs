@@ -3,6 +3,7 @@ using VelroVia.FaxOut.Pages;
 using VelroVia.FaxOut.Workflows;
 using VelroVia.FaxOut.Entities;
 using VelroVia.FaxOut.Serialization.UserSettings;
+using VelroVia.FaxOut.Constants;
 
 namespace VelroVia.FaxOut.Controllers
 {
@@ -50,19 +51,19 @@ namespace VelroVia.FaxOut.Controllers
 			// page to choose. Outlook is never chosen from here.
 			if (Properties.Settings.Default.UseDefaultDeliveryMethodOnly)
 			{
-				if (Properties.Settings.Default.DefaultDeliveryMethod == "HTTP Proxy Soap")
+				if (Properties.Settings.Default.DefaultDeliveryMethod == DeliveryServiceNames.HttpProxySoap)
 				{
 					NextPageForArgument(SelectedDeliveryMethodEnum.HttpSoapProxy);
 				}
-				else if (Properties.Settings.Default.DefaultDeliveryMethod == "HTTP Soap")
+				else if (Properties.Settings.Default.DefaultDeliveryMethod == DeliveryServiceNames.HttpSoap)
 				{
 					NextPageForArgument(SelectedDeliveryMethodEnum.HttpSoap);
 				}
-				else if (Properties.Settings.Default.DefaultDeliveryMethod == "SMTP")
+				else if (Properties.Settings.Default.DefaultDeliveryMethod == DeliveryServiceNames.SMTP)
 				{
 					NextPageForArgument(SelectedDeliveryMethodEnum.Smtp);
 				}
-				else if (Properties.Settings.Default.DefaultDeliveryMethod == "Old SMTP")
+				else if (Properties.Settings.Default.DefaultDeliveryMethod == DeliveryServiceNames.OldSMTP)
 				{
 					NextPageForArgument(SelectedDeliveryMethodEnum.OldSmtp);
 				}

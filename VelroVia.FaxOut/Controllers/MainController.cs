@@ -8,6 +8,7 @@ using VelroVia.Util;
 using VelroVia.FaxOut.Workflows;
 using VelroVia.FaxOut.Services;
 using VelroVia.FaxOut.Serialization.UserSettings;
+using VelroVia.FaxOut.Constants;
 
 namespace VelroVia.FaxOut.Controllers
 {
@@ -138,16 +139,16 @@ namespace VelroVia.FaxOut.Controllers
 			_controllers = new Dictionary<string, AbstractWizardPageController>();
 			// These keys must match the inner page names on the form. A page that is missing or of
 			// the wrong type makes GetPage or the cast yield null.
-			_controllers["FaxPage"] = BindController(new FaxPageController(GetPage("FaxPage") as FaxPage), GetWizardPage("FaxPage"));
-			_controllers["MinimalFaxPage"] = BindController(new MinimalFaxPageController(GetPage("MinimalFaxPage") as MinimalFaxPage), GetWizardPage("MinimalFaxPage"));
-			_controllers["FaxPreviewPage"] = BindController(new FaxPreviewPageController(GetPage("FaxPreviewPage") as FaxPreviewPage), GetWizardPage("FaxPreviewPage"));
-			_controllers["SenderInformationPage"] = BindController(new SenderInformationPageController(GetPage("SenderInformationPage") as SenderInformationPage), GetWizardPage("SenderInformationPage"));
-			_controllers["SetupProxyPage"] = BindController(new SetupProxyPageController(GetPage("SetupProxyPage") as SetupProxyPage), GetWizardPage("SetupProxyPage"));
-			_controllers["DeliveryMethodSpecifyPage"] = BindController(new DeliveryMethodSpecifyPageController(GetPage("DeliveryMethodSpecifyPage") as DeliveryMethodSpecifyPage), GetWizardPage("DeliveryMethodSpecifyPage"));
-			_controllers["UploadingPage"] = BindController(new UploadingPageController(GetPage("UploadingPage") as UploadingPage), GetWizardPage("UploadingPage"));
-			_controllers["SetupSmtpPage"] = BindController(new SetupSmtpController(GetPage("SetupSmtpPage") as SetupSmtpPage), GetWizardPage("SetupSmtpPage"));
-			_controllers["SuccessPage"] = BindController(new SuccessPageController(GetPage("SuccessPage") as SucessPage), GetWizardPage("SuccessPage"));
-			_controllers["UploadErrorPage"] = BindController(new UploadErrorController(GetPage("UploadErrorPage") as UploadingErrorPage), GetWizardPage("UploadErrorPage"));
+			_controllers[PageNames.FaxPage] = BindController(new FaxPageController(GetPage(PageNames.FaxPage) as FaxPage), GetWizardPage(PageNames.FaxPage));
+			_controllers[PageNames.MinimalFaxPage] = BindController(new MinimalFaxPageController(GetPage(PageNames.MinimalFaxPage) as MinimalFaxPage), GetWizardPage(PageNames.MinimalFaxPage));
+			_controllers[PageNames.FaxPreviewPage] = BindController(new FaxPreviewPageController(GetPage(PageNames.FaxPreviewPage) as FaxPreviewPage), GetWizardPage(PageNames.FaxPreviewPage));
+			_controllers[PageNames.SenderInformationPage] = BindController(new SenderInformationPageController(GetPage(PageNames.SenderInformationPage) as SenderInformationPage), GetWizardPage(PageNames.SenderInformationPage));
+			_controllers[PageNames.SetupProxyPage] = BindController(new SetupProxyPageController(GetPage(PageNames.SetupProxyPage) as SetupProxyPage), GetWizardPage(PageNames.SetupProxyPage));
+			_controllers[PageNames.DeliveryMethodSpecifyPage] = BindController(new DeliveryMethodSpecifyPageController(GetPage(PageNames.DeliveryMethodSpecifyPage) as DeliveryMethodSpecifyPage), GetWizardPage(PageNames.DeliveryMethodSpecifyPage));
+			_controllers[PageNames.UploadingPage] = BindController(new UploadingPageController(GetPage(PageNames.UploadingPage) as UploadingPage), GetWizardPage(PageNames.UploadingPage));
+			_controllers[PageNames.SetupSmtpPage] = BindController(new SetupSmtpController(GetPage(PageNames.SetupSmtpPage) as SetupSmtpPage), GetWizardPage(PageNames.SetupSmtpPage));
+			_controllers[PageNames.SuccessPage] = BindController(new SuccessPageController(GetPage(PageNames.SuccessPage) as SucessPage), GetWizardPage(PageNames.SuccessPage));
+			_controllers[PageNames.UploadErrorPage] = BindController(new UploadErrorController(GetPage(PageNames.UploadErrorPage) as UploadingErrorPage), GetWizardPage(PageNames.UploadErrorPage));
 		}
 
 		private AbstractWizardPageController BindController(AbstractWizardPageController controller, WizardPage wizardPage)

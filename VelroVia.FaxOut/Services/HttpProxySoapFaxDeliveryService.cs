@@ -1,5 +1,6 @@
 using VelroVia.FaxOut.Entities;
 using VelroVia.FaxOut.Serialization.UserSettings;
+using VelroVia.FaxOut.Constants;
 
 namespace VelroVia.FaxOut.Services
 {
@@ -9,7 +10,7 @@ namespace VelroVia.FaxOut.Services
         {
             get
             {
-                return "HTTP Proxy Soap";
+                return DeliveryServiceNames.HttpProxySoap;
             }
         }
 

@@ -40,7 +40,7 @@ namespace VelroVia.FaxOut.Services
         {
             get
             {
-                return "HTTP Soap";
+                return DeliveryServiceNames.HttpSoap;
             }
         }
 

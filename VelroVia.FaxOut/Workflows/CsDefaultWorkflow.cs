@@ -7,6 +7,7 @@ using VelroVia.FaxOut.Serialization.UserSettings;
 using VelroVia.FaxOut.Services;
 using VelroVia.Util;
 using VelroVia.FaxOut.Properties;
+using VelroVia.FaxOut.Constants;
 
 namespace VelroVia.FaxOut.Workflows
 {
@@ -25,35 +26,35 @@ namespace VelroVia.FaxOut.Workflows
             WizardPage currentPage = _view.WizardControl.SelectedPage;
             switch (currentPage.Controls[0].Name)
             {
-                case "FirstBlankPage":
-                    e.TargetPage = GetWizardPage("FaxPage");
+                case PageNames.FirstBlankPage:
+                    e.TargetPage = GetWizardPage(PageNames.FaxPage);
                     break;
-                case "FaxPage":
+                case PageNames.FaxPage:
                     if( (e.Args is FaxDescriptor) && (e.Args as FaxDescriptor).CoverSheetOnly)
                     {
                         OnLeavingFaxPreviewPage(e);
                     }
                     else
                     {
-                        e.TargetPage = GetWizardPage("FaxPreviewPage");
+                        e.TargetPage = GetWizardPage(PageNames.FaxPreviewPage);
                     }
                     break;
-                case "FaxPreviewPage":
+                case PageNames.FaxPreviewPage:
                     OnLeavingFaxPreviewPage(e);
                     break;
-                case "SenderInformationPage":
+                case PageNames.SenderInformationPage:
                     OnLeavingSenderInformationPage(e);
                     break;
-                case "DeliveryMethodSpecifyPage":
+                case PageNames.DeliveryMethodSpecifyPage:
                     OnLeavingDeliveryMethodSpecifyPage(e);
                     break;
-                case "SetupSmtpPage":
+                case PageNames.SetupSmtpPage:
                     OnLeavingSetupSmtpPage(e);
                     break;
-                case "SetupProxyPage":
+                case PageNames.SetupProxyPage:
                     OnLeavingSetupProxyPage(e);
                     break;
-                case "UploadingPage":
+                case PageNames.UploadingPage:
                     OnLeavingUploadingPage(e);
                     break;
                 default:
@@ -63,7 +64,7 @@ namespace VelroVia.FaxOut.Workflows
 
         private void OnLeavingFaxPreviewPage(NextingEventArgs e)
         {
-            e.TargetPage = GetWizardPage("SenderInformationPage");
+            e.TargetPage = GetWizardPage(PageNames.SenderInformationPage);
         }
 
         private void OnLeavingUploadingPage(NextingEventArgs e)
@@ -71,26 +72,26 @@ namespace VelroVia.FaxOut.Workflows
             System.Exception uploadException = e.Args as System.Exception;
             if (e.Args as string != "OK") // we got an error...
             {
-                e.TargetPage = GetWizardPage("UploadErrorPage");
+                e.TargetPage = GetWizardPage(PageNames.UploadErrorPage);
                 if (uploadException != null)
                 {
-                    (_controllers["UploadErrorPage"] as UploadErrorController).SetUploadException(uploadException);
+                    (_controllers[PageNames.UploadErrorPage] as UploadErrorController).SetUploadException(uploadException);
                 }
                 else
                 {
-                    (_controllers["UploadErrorPage"] as UploadErrorController).SetUploadException(new System.Exception("There was a problem in uploading your document. Please press back to resolve problems or press the 'Finish' button to abort."));
+                    (_controllers[PageNames.UploadErrorPage] as UploadErrorController).SetUploadException(new System.Exception("There was a problem in uploading your document. Please press back to resolve problems or press the 'Finish' button to abort."));
                 }
             }
             else
             {
-                e.TargetPage = GetWizardPage("SuccessPage");
+                e.TargetPage = GetWizardPage(PageNames.SuccessPage);
                 _view.WizardControl.FlushPageHistory();
             }
         }
 
         private void OnLeavingSetupProxyPage(NextingEventArgs e)
         {
-            GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("HTTP Proxy Soap"));
+            GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.HttpProxySoap));
         }
 
 
@@ -99,37 +100,37 @@ namespace VelroVia.FaxOut.Workflows
 
         private void OnLeavingSetupSmtpPage(NextingEventArgs e)
         {
-            if (_controllers["SetupSmtpPage"].Dest == "SMTP")
+            if (_controllers[PageNames.SetupSmtpPage].Dest == DeliveryServiceNames.SMTP)
             {
-                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("SMTP"));
+                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.SMTP));
             }
             else
             {
-                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("Old SMTP"));
+                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.OldSMTP));
             }
         }
 
         private void OnLeavingDeliveryMethodSpecifyPage(NextingEventArgs e)
         {
-            DeliveryMethodSpecifyPageController dmsPageController = _controllers["DeliveryMethodSpecifyPage"] as DeliveryMethodSpecifyPageController;
+            DeliveryMethodSpecifyPageController dmsPageController = _controllers[PageNames.DeliveryMethodSpecifyPage] as DeliveryMethodSpecifyPageController;
 
             switch ((DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum)e.Args)
             {
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.HttpSoap:
-                    GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("HTTP Soap"));
+                    GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.HttpSoap));
                     break;
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.HttpSoapProxy:
-                    e.TargetPage = GetWizardPage("SetupProxyPage");
+                    e.TargetPage = GetWizardPage(PageNames.SetupProxyPage);
                     break;
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.Outlook:
                     throw new System.NotSupportedException("Outlook delivery is not supported.");
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.OldSmtp:
-                    e.TargetPage = GetWizardPage("SetupSmtpPage");
-                    _controllers["SetupSmtpPage"].Dest = "Old SMTP";
+                    e.TargetPage = GetWizardPage(PageNames.SetupSmtpPage);
+                    _controllers[PageNames.SetupSmtpPage].Dest = DeliveryServiceNames.OldSMTP;
                     break;
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.Smtp:
-                    e.TargetPage = GetWizardPage("SetupSmtpPage");
-                    _controllers["SetupSmtpPage"].Dest = "SMTP";
+                    e.TargetPage = GetWizardPage(PageNames.SetupSmtpPage);
+                    _controllers[PageNames.SetupSmtpPage].Dest = DeliveryServiceNames.SMTP;
                     break;
                 default:
                     break;
@@ -142,31 +143,31 @@ namespace VelroVia.FaxOut.Workflows
             {
                 switch (Settings.Default.DefaultDeliveryMethod)
                 {
-                    case "SMTP":
+                    case DeliveryServiceNames.SMTP:
                         SmtpSettingsStub smtpSettings = ServiceProvider.Instance.Get<IUserSettingsService>().CurrentUserSettings.SmtpSettings;
                         if (!smtpSettings.IsSettingsValid)
                         {
-                            e.TargetPage = GetWizardPage("SetupSmtpPage");
-                            _controllers["SetupSmtpPage"].Dest = "SMTP";
+                            e.TargetPage = GetWizardPage(PageNames.SetupSmtpPage);
+                            _controllers[PageNames.SetupSmtpPage].Dest = DeliveryServiceNames.SMTP;
                             return;
                         }
                         // otherwise...
-                        GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("SMTP"));
+                        GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.SMTP));
                         break;
-                    case "Old SMTP":
+                    case DeliveryServiceNames.OldSMTP:
                         SmtpSettingsStub print2FaxSettings = ServiceProvider.Instance.Get<IUserSettingsService>().CurrentUserSettings.SmtpSettings;
                         if (!print2FaxSettings.IsSettingsValid)
                         {
-                            e.TargetPage = GetWizardPage("SetupSmtpPage");
-                            _controllers["SetupSmtpPage"].Dest = "Old SMTP";
+                            e.TargetPage = GetWizardPage(PageNames.SetupSmtpPage);
+                            _controllers[PageNames.SetupSmtpPage].Dest = DeliveryServiceNames.OldSMTP;
                             return;
                         }
                         // otherwise...
-                        GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("Old SMTP"));
+                        GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.OldSMTP));
                         break;
-                    case "HTTP Proxy Soap":
-                        e.TargetPage = GetWizardPage("SetupProxyPage");
-                        _controllers["SetupProxyPage"].Dest = "HTTP Proxy Soap";
+                    case DeliveryServiceNames.HttpProxySoap:
+                        e.TargetPage = GetWizardPage(PageNames.SetupProxyPage);
+                        _controllers[PageNames.SetupProxyPage].Dest = DeliveryServiceNames.HttpProxySoap;
                         break;
                     
                     default:
@@ -176,7 +177,7 @@ namespace VelroVia.FaxOut.Workflows
             }
             else
             {
-                e.TargetPage = GetWizardPage("DeliveryMethodSpecifyPage");
+                e.TargetPage = GetWizardPage(PageNames.DeliveryMethodSpecifyPage);
             }
         }
 
@@ -184,8 +185,8 @@ namespace VelroVia.FaxOut.Workflows
         private void GotoAndStartUploadPage(NextingEventArgs e, IFaxDeliveryService selectedService)
         {
             ServiceProvider.Instance.RegisterService<IFaxDeliveryService>(selectedService);
-            e.TargetPage = GetWizardPage("UploadingPage");
-            (GetPage("UploadingPage") as UploadingPage).StartUpload();
+            e.TargetPage = GetWizardPage(PageNames.UploadingPage);
+            (GetPage(PageNames.UploadingPage) as UploadingPage).StartUpload();
         }
         #endregion
     }

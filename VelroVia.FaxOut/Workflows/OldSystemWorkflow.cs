@@ -89,7 +89,7 @@ namespace VelroVia.FaxOut.Workflows
 
         private void OnLeaveSetupSmtpPage(NextingEventArgs e)
         {
-            GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("Old SMTP"));
+            GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.OldSMTP));
         }
 
         private void OnLeaveFaxPreviewPage(NextingEventArgs e)
@@ -102,7 +102,7 @@ namespace VelroVia.FaxOut.Workflows
             }
             else
             {
-                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific("Old SMTP"));
+                GotoAndStartUploadPage(e, ServiceProvider.Instance.Get<IFaxDeliveryServiceFactory>().GetSpecific(DeliveryServiceNames.OldSMTP));
             }
         }
 

@@ -83,7 +83,7 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
         public string DeliveryMethodName
         {
             get {
-                return "Old SMTP";
+                return DeliveryServiceNames.OldSMTP;
             }
         }
     }

@@ -94,7 +94,7 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
 
         public string DeliveryMethodName
         {
-            get { return "SMTP"; }
+            get { return DeliveryServiceNames.SMTP; }
         }
 
         #endregion
