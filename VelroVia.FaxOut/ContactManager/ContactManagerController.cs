@@ -107,8 +107,7 @@ namespace VelroVia.FaxOut.ContactManager
            
            
             _view.StartPosition = FormStartPosition.CenterParent;
-            DialogResult dr2 = _view.ShowDialog(parent);
-            return dr2;
+            return _view.ShowDialog(parent);
             
         }
            
@@ -122,7 +121,6 @@ namespace VelroVia.FaxOut.ContactManager
             List<Contact> lst = new List<Contact>();
             Outlook.Application oApp = new Outlook.Application();
             Outlook.MAPIFolder oFolder = oApp.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
-            object o = System.Reflection.Missing.Value;
                 // Entries that are not contact items, such as distribution lists, are skipped.
                 foreach (object entry in oFolder.Items)
                 {
@@ -170,8 +168,7 @@ namespace VelroVia.FaxOut.ContactManager
                 return;
             }
             List<Contact> lstContacts = e.Result as List<Contact>;
-            Contact[] unionContacts = UnionContacts(lstContacts, _view.Contacts);
-            _view.Contacts = unionContacts;
+            _view.Contacts = UnionContacts(lstContacts, _view.Contacts);
         }
 
         /// <summary>

@@ -78,7 +78,6 @@ namespace VelroVia.FaxOut.Controllers
 
 		private void OnWizardControlNextPage(object sender, NextingEventArgs e)
 		{
-			e.TargetPage = e.TargetPage;
 			// A plain Next click carries no argument, so the shared fax descriptor is sent to the
 			// workflow. Programmatic advances keep their own argument, such as a delivery method,
 			// an error or "OK".

@@ -59,15 +59,13 @@ namespace VelroVia.FaxOut.Entities
             if (numberOnly.IsMatch(s.Trim()))
             {
                 string nr = numberOnly.Match(s).Groups["number"].Value;
-                Contact c = new Contact(nr, null);
-                return c;
+                return new Contact(nr, null);
             }
             else if (numberAndName.IsMatch(s))
             {
                 GroupCollection groups = numberAndName.Match(s).Groups;
                 // The name keeps any whitespace before '<'; ToString trims it when writing.
-                Contact c = new Contact(groups["number"].Value, groups["name"].Value);
-                return c;
+                return new Contact(groups["number"].Value, groups["name"].Value);
             }
             return null;
         }
@@ -93,9 +91,8 @@ namespace VelroVia.FaxOut.Entities
         }
         public static string ToString(Contact[] recipients)
         {
-            Contact[] to = recipients;
             var sb = new StringBuilder();
-            foreach (var t in to)
+            foreach (var t in recipients)
             {
                 sb.Append(t.ToString() + "; ");
             }

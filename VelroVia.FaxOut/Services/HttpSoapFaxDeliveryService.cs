@@ -200,7 +200,7 @@ namespace VelroVia.FaxOut.Services
         private int CalcStep(int current, int total)
         {
             // Integer truncation: 2 of 3 steps gives 66, not 67.
-            return (int)(((float)current / (float)total) * 100);
+            return (int)(((float)current / total) * 100);
         }
 
         public void CancelDelivery()

@@ -17,7 +17,7 @@ namespace VelroVia.FaxOut.Translators
 
             to.useCoverSheet = from.UseCoverSheet;
             
-            if (from.UseCoverSheet && from.UseCoverSheet) 
+            if (from.UseCoverSheet) 
             {
                 to.subject = from.Subject;
                 to.coverMemo = from.Memo;

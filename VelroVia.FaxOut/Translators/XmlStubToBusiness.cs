@@ -18,8 +18,7 @@ namespace VelroVia.FaxOut.Translators
 
         static private Contact Translate(ContactStub from)
         {
-            Contact item = new Contact(from.Number, from.Name);
-            return item;
+            return new Contact(from.Number, from.Name);
         }
     }
 }

@@ -112,8 +112,6 @@ namespace VelroVia.FaxOut.Workflows
 
         private void OnLeavingDeliveryMethodSpecifyPage(NextingEventArgs e)
         {
-            DeliveryMethodSpecifyPageController dmsPageController = _controllers[PageNames.DeliveryMethodSpecifyPage] as DeliveryMethodSpecifyPageController;
-
             switch ((DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum)e.Args)
             {
                 case DeliveryMethodSpecifyPageController.SelectedDeliveryMethodEnum.HttpSoap:

@@ -58,7 +58,6 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
 
         private MailMessage BuildMailMessage(FaxDescriptor faxDescriptor, UserSettingsStub userSettings)
         {
-            var smtpSettings = userSettings.SmtpSettings;
             var mail = new MailMessage();
 
             //create email
@@ -84,8 +83,7 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
         {
             FaxDescriptorStub aFaxDescriptor = BusinessToJsonStub.Translate(faxDescriptor, settings);
 
-            string json2 = JsonConvert.SerializeObject(aFaxDescriptor);
-            return json2;
+            return JsonConvert.SerializeObject(aFaxDescriptor);
         }
 
         public void CancelDelivery()
