@@ -395,9 +395,9 @@ namespace VelroVia.FaxOut.CurrentLanguage {
             }
         }
         
-        public static string OutboundMailSettingsAaa {
+        public static string OutboundMailSettings {
             get {
-                return ResourceManager.GetString("OutboundMailSettingsAaa", resourceCulture);
+                return ResourceManager.GetString("OutboundMailSettings", resourceCulture);
             }
         }
         
@@ -617,9 +617,9 @@ namespace VelroVia.FaxOut.CurrentLanguage {
             }
         }
         
-        public static string TheTheUploadingServerCouldNotBeFoundPleaseMakeSureThat {
+        public static string TheUploadingServerCouldNotBeFoundPleaseMakeSureThat {
             get {
-                return ResourceManager.GetString("TheTheUploadingServerCouldNotBeFoundPleaseMakeSureThat", resourceCulture);
+                return ResourceManager.GetString("TheUploadingServerCouldNotBeFoundPleaseMakeSureThat", resourceCulture);
             }
         }
         

@@ -6,13 +6,13 @@ namespace VelroVia.FaxOut.CurrentLanguage
     /// </summary>
     public class Localised
     {
-        public static string OutboundMailSettings { get { return CurrentLanguage.OutboundMailSettingsAaa; } }   
+        public static string OutboundMailSettings { get { return CurrentLanguage.OutboundMailSettings; } }   
         public static string DocumentSuccessFullyUploaded { get { return CurrentLanguage.DocumentSuccessfullyUploaded; } }     
         public static string UploadError { get { return CurrentLanguage.UploadError; } }
         public static string ProbeNetworkForConfig { get { return CurrentLanguage.ProbingNetworkForAutomaticConfiguration; } }
         public static string WizardCouldNotDetectDeliveryMethod { get { return CurrentLanguage.WizardCouldNotDetectADeliveryMethod; } }
         public static string AInternalservererrorHasOccuredPleaseReportIssue { get { return CurrentLanguage.AInternalServerHasOccuredPleaseReportThisIssue; } }
-        public static string UploadingServerCouldNotBeFound { get { return CurrentLanguage.TheTheUploadingServerCouldNotBeFoundPleaseMakeSureThat; } }
+        public static string UploadingServerCouldNotBeFound { get { return CurrentLanguage.TheUploadingServerCouldNotBeFoundPleaseMakeSureThat; } }
         public static string UnkownErrorOcurred { get { return CurrentLanguage.AUnkownErrorHasOccuredPleaseReportThisBug; } }
         public static string FaxDetails_PageTitle { get { return CurrentLanguage.FaxDetails_PageTitle; } }
         public static string NumberNotValid { get { return CurrentLanguage.NumberSNotValid; } }
