@@ -144,7 +144,7 @@ namespace VelroVia.FaxOut.Tests
 
                     TextBox password = w.Control<TextBox>("SenderInformationPage", "_passwordTextBox");
                     Assert.True(password.UseSystemPasswordChar);
-                    w.Control<CheckBox>("SenderInformationPage", "_showCharactersTextBox").Checked = true;
+                    w.Control<CheckBox>("SenderInformationPage", "_showCharactersCheckBox").Checked = true;
                     Assert.False(password.UseSystemPasswordChar);
                 }
             });

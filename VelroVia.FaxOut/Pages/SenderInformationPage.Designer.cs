@@ -30,7 +30,7 @@ namespace VelroVia.FaxOut.Pages
             this._senderDetailsGroupBox = new System.Windows.Forms.GroupBox();
             this._accountGroupBox = new System.Windows.Forms.GroupBox();
             this._rememberPasswordCheckBox = new System.Windows.Forms.CheckBox();
-            this._showCharactersTextBox = new System.Windows.Forms.CheckBox();
+            this._showCharactersCheckBox = new System.Windows.Forms.CheckBox();
             this._specifyDeliveryMethod = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this._errorProvider)).BeginInit();
             this._senderDetailsGroupBox.SuspendLayout();
@@ -159,7 +159,7 @@ namespace VelroVia.FaxOut.Pages
             // _accountGroupBox
             // 
             this._accountGroupBox.Controls.Add(this._rememberPasswordCheckBox);
-            this._accountGroupBox.Controls.Add(this._showCharactersTextBox);
+            this._accountGroupBox.Controls.Add(this._showCharactersCheckBox);
             this._accountGroupBox.Controls.Add(this._passwordLabel);
             this._accountGroupBox.Controls.Add(this._userNameLabel);
             this._accountGroupBox.Controls.Add(this._passwordTextBox);
@@ -181,16 +181,16 @@ namespace VelroVia.FaxOut.Pages
             this._rememberPasswordCheckBox.Text = "&Remember this password";
             this._rememberPasswordCheckBox.UseVisualStyleBackColor = true;
             // 
-            // _showCharactersTextBox
+            // _showCharactersCheckBox
             // 
-            this._showCharactersTextBox.AutoSize = true;
-            this._showCharactersTextBox.Location = new System.Drawing.Point(160, 80);
-            this._showCharactersTextBox.Name = "_showCharactersTextBox";
-            this._showCharactersTextBox.Size = new System.Drawing.Size(106, 17);
-            this._showCharactersTextBox.TabIndex = 4;
-            this._showCharactersTextBox.Text = "&Show characters";
-            this._showCharactersTextBox.UseVisualStyleBackColor = true;
-            this._showCharactersTextBox.CheckedChanged += new System.EventHandler(this._showCharactersTextBox_CheckedChanged);
+            this._showCharactersCheckBox.AutoSize = true;
+            this._showCharactersCheckBox.Location = new System.Drawing.Point(160, 80);
+            this._showCharactersCheckBox.Name = "_showCharactersCheckBox";
+            this._showCharactersCheckBox.Size = new System.Drawing.Size(106, 17);
+            this._showCharactersCheckBox.TabIndex = 4;
+            this._showCharactersCheckBox.Text = "&Show characters";
+            this._showCharactersCheckBox.UseVisualStyleBackColor = true;
+            this._showCharactersCheckBox.CheckedChanged += new System.EventHandler(this._showCharactersCheckBox_CheckedChanged);
             // 
             // _specifyDeliveryMethod
             // 
@@ -236,7 +236,7 @@ namespace VelroVia.FaxOut.Pages
         private System.Windows.Forms.GroupBox _senderDetailsGroupBox;
         private System.Windows.Forms.GroupBox _accountGroupBox;
         private System.Windows.Forms.CheckBox _rememberPasswordCheckBox;
-        private System.Windows.Forms.CheckBox _showCharactersTextBox;
+        private System.Windows.Forms.CheckBox _showCharactersCheckBox;
         private System.Windows.Forms.CheckBox _specifyDeliveryMethod;
     }
 }

@@ -33,7 +33,7 @@ namespace VelroVia.FaxOut.Pages
             _usernameTextBox.WatermarkText = CurrentLanguage.CurrentLanguage.UsernameYourFaxProviderGaveYou_WaterMark;
             _passwordTextBox.WatermarkText = CurrentLanguage.CurrentLanguage.PasswordYouFaxProviderGaveYou_WaterMark;
 
-            _showCharactersTextBox.Text = CurrentLanguage.CurrentLanguage.ShowCharacters_CheckBoxText;
+            _showCharactersCheckBox.Text = CurrentLanguage.CurrentLanguage.ShowCharacters_CheckBoxText;
             _rememberPasswordCheckBox.Text = CurrentLanguage.CurrentLanguage.RememberThisPassword_CheckBoxText;
 
             _senderDetailsGroupBox.Text = CurrentLanguage.CurrentLanguage.SenderDetails_GroupBox;
@@ -51,7 +51,7 @@ namespace VelroVia.FaxOut.Pages
             FineGrainedModificationHandler(_fromEmail);
 
             // CheckedChanged fires only on a change, so the initial masking is set here.
-            _passwordTextBox.UseSystemPasswordChar = !_showCharactersTextBox.Checked;
+            _passwordTextBox.UseSystemPasswordChar = !_showCharactersCheckBox.Checked;
         }
 
         public void SetDatasource(FaxDescriptor desc, SenderSettingsStub datasource)
@@ -125,9 +125,9 @@ namespace VelroVia.FaxOut.Pages
             }
         }
 
-        private void _showCharactersTextBox_CheckedChanged(object sender, EventArgs e)
+        private void _showCharactersCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            _passwordTextBox.UseSystemPasswordChar = !_showCharactersTextBox.Checked;
+            _passwordTextBox.UseSystemPasswordChar = !_showCharactersCheckBox.Checked;
         }
 
         /// <summary>
