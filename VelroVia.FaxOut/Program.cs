@@ -16,7 +16,7 @@ namespace VelroVia.FaxOut
         {
             // Any certificate error rejects the HTTPS connection; only chains with no policy
             // errors are accepted for every web request in the process.
-            ServicePointManager.ServerCertificateValidationCallback = delegate(object a, X509Certificate b, X509Chain e, SslPolicyErrors o) { return o == SslPolicyErrors.None; };
+            ServicePointManager.ServerCertificateValidationCallback = delegate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

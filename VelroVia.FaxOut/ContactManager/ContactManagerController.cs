@@ -180,8 +180,8 @@ namespace VelroVia.FaxOut.ContactManager
             List<Contact> newList = new List<Contact>(lstContacts);
             foreach (var contact in array)
             {
-                Contact[] gg = newList.Where(t => t.Number == contact.Number).ToArray();
-                if (gg.Length == 0)
+                Contact[] sameNumber = newList.Where(t => t.Number == contact.Number).ToArray();
+                if (sameNumber.Length == 0)
                     newList.Add(contact);
             }
             return newList.ToArray();

@@ -59,9 +59,9 @@ namespace VelroVia.FaxOut.Services
                 ProgressChanged(this, new DeliveryProgressEventArgs(new ProgressState(CalcStep(currentStep, totalSteps), "Initialising fax...")));
                 currentStep++;
 
-                var rawu = getUserDetailsFromRegistry();
+                var userDetails = getUserDetailsFromRegistry();
                 // The password goes over the wire as ASCII bytes; non-ASCII characters become '?'.
-                ValidateClientResponseType response = Client.validateClient(Application.ProductVersion, "Print2Fax", faxDescriptor.Username, Encoding.ASCII.GetBytes(faxDescriptor.Password), rawu);
+                ValidateClientResponseType response = Client.validateClient(Application.ProductVersion, "Print2Fax", faxDescriptor.Username, Encoding.ASCII.GetBytes(faxDescriptor.Password), userDetails);
                 // Checks run in this order so an outdated client is reported before login or
                 // credit problems.
                 if (!response.clientCompatible)
@@ -136,17 +136,17 @@ namespace VelroVia.FaxOut.Services
         {
             try
             {
-                InstallUserDetails uu = new InstallUserDetails();
+                InstallUserDetails details = new InstallUserDetails();
                 // The value names must match the registry exactly; they are upper-cased before
                 // lookup.
-                uu.Address = ReadRegistry("InstallUserAddresss");
-                uu.Company = ReadRegistry("InstallUserCompany");
-                uu.LastName = ReadRegistry("InstallUserLastname");
-                uu.Mobile = ReadRegistry("InstallUserMobile");
-                uu.Name = ReadRegistry("InstallUserFirstname");
-                uu.Email = ReadRegistry("InstallUserEmail");
+                details.Address = ReadRegistry("InstallUserAddresss");
+                details.Company = ReadRegistry("InstallUserCompany");
+                details.LastName = ReadRegistry("InstallUserLastname");
+                details.Mobile = ReadRegistry("InstallUserMobile");
+                details.Name = ReadRegistry("InstallUserFirstname");
+                details.Email = ReadRegistry("InstallUserEmail");
 
-                return Newtonsoft.Json.JsonConvert.SerializeObject(uu);
+                return Newtonsoft.Json.JsonConvert.SerializeObject(details);
 
             }
             catch (Exception)

@@ -4,7 +4,7 @@ namespace VelroVia.FaxOut.Services
 {
     public class ValidationResultException : Exception
     {
-        public ValidationResultException(string p) : base(p)
+        public ValidationResultException(string message) : base(message)
         {
             
         }

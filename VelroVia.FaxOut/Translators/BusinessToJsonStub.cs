@@ -34,15 +34,15 @@ namespace VelroVia.FaxOut.Translators
 
         static public RecipientStub[] Translate(Contact[] from)
         {
-            List<RecipientStub> faxDescriptors = new List<RecipientStub>();
-            foreach (var fr in from)
+            List<RecipientStub> recipients = new List<RecipientStub>();
+            foreach (var contact in from)
             {
-                var recip = new RecipientStub();
-                recip.Number = fr.Number;
-                recip.Name = string.IsNullOrEmpty(fr.Name) ? "unknown" : fr.Name;
-                faxDescriptors.Add(recip);
+                var recipient = new RecipientStub();
+                recipient.Number = contact.Number;
+                recipient.Name = string.IsNullOrEmpty(contact.Name) ? "unknown" : contact.Name;
+                recipients.Add(recipient);
             }
-            return faxDescriptors.ToArray();
+            return recipients.ToArray();
         }
     }
 }

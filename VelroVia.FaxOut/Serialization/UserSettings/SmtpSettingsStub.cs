@@ -47,20 +47,20 @@ namespace VelroVia.FaxOut.Serialization.UserSettings
         }
 
 
-        private string _print2EmailDestination = null;
+        private string _print2FaxEmailDestination = null;
         public string Print2FaxEmailDestination
         {
             get
             {
-                if (string.IsNullOrEmpty(_print2EmailDestination))
+                if (string.IsNullOrEmpty(_print2FaxEmailDestination))
                 {
-                    _print2EmailDestination = Settings.Default.DefaultPrint2FaxDestination;
+                    _print2FaxEmailDestination = Settings.Default.DefaultPrint2FaxDestination;
                 }
-                return _print2EmailDestination;
+                return _print2FaxEmailDestination;
             }
             set
             {
-                _print2EmailDestination = value;
+                _print2FaxEmailDestination = value;
             }
         }
     }

@@ -81,9 +81,9 @@ namespace VelroVia.FaxOut.Services.FaxDeliveryServices
 
         private string BuildDescriptorText(VelroVia.FaxOut.Entities.FaxDescriptor faxDescriptor, UserSettingsStub settings)
         {
-            FaxDescriptorStub aFaxDescriptor = BusinessToJsonStub.Translate(faxDescriptor, settings);
+            FaxDescriptorStub faxDescriptorStub = BusinessToJsonStub.Translate(faxDescriptor, settings);
 
-            return JsonConvert.SerializeObject(aFaxDescriptor);
+            return JsonConvert.SerializeObject(faxDescriptorStub);
         }
 
         public void CancelDelivery()
